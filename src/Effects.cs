@@ -6,6 +6,7 @@ public class Effects : MonoBehaviour {
 	private int indexScorePrefab = 4, indexBouncePrefab = 1;
 	public GameObject scoreEffect4Prefab;
 	public GameObject scoreEffectSpecialPrefab;
+	public GameObject bounceEffectPrefab;
 
 	public void playScoreEffect(Vector3 pos, ScoreColorPointType color) {
 		
@@ -20,6 +21,7 @@ public class Effects : MonoBehaviour {
 	}
 
 	public void playBounceEffect(Vector3 pos, float angle) {
+		PoolManager.Pools["BounceEffects"].Spawn(bounceEffectPrefab.transform, pos, Quaternion.Euler(0, 0, angle));
 	}
 
 	void Start () {

@@ -173,7 +173,8 @@ static bool isChecked = false;
 public void RegisterEventIAP()
 {
     if(!isChecked){
-        Debug.Log(""); 
+        RENVATEC.callback_purchase_success = OnProductBought;
+        RENVATEC.callback_purchase_failure = onProductFailed;
     }
     isChecked = true;
 }

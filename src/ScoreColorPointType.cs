@@ -1,0 +1,1 @@
+public enum ScoreColorPointType { Normal, Special }

@@ -182,6 +182,7 @@ public static class Scenes {
 		GameObject ui = UIRoot();
 		Camera cameraUI = Obj("UICamera", ui).AddComponent<Camera>();
 		cameraUI.orthographicSize = 1;
+		cameraUI.transform.position = new Vector3(0, 0, -10);
 		InGameUI game = Obj("InGameUI", ui).AddComponent<InGameUI>();
 		game.cameraUI = cameraUI;
 		game.backgroundCamera = backgroundCamera;

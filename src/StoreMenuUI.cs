@@ -1,7 +1,7 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-public class StoreMenuUI : MonoBehaviour {
+public class StoreMenuUI : HelpUI {
 
 	/// <summary>
 	/// The _instance.
@@ -15,10 +15,6 @@ public class StoreMenuUI : MonoBehaviour {
 	/// The no-ads item, hidden once bought.
 	/// </summary>
 	public GameObject noAdsItem;
-	/// <summary>
-	/// The panel slid in.
-	/// </summary>
-	public GameObject home;
 
 	/// <summary>
 	/// Return instance
@@ -44,14 +40,9 @@ public class StoreMenuUI : MonoBehaviour {
 	/// <summary>
 	/// Slides the store in.
 	/// </summary>
-	public void OnPlayAnimation()
+	public new void OnPlayAnimation()
 	{
-		iTween.MoveFrom(home, iTween.Hash(
-			"position", new Vector3(ScreenResolution.instance.screenWidth, home.transform.localPosition.y, 0),
-			"islocal", true,
-			"time", 1f,
-			"easetype", iTween.EaseType.easeInOutQuad,
-			"delay", 0.5f));
+		base.OnPlayAnimation();
 		init();
 	}
 	/// <summary>

@@ -40,6 +40,7 @@ namespace UnityEngine
 			Time.time = 0; Time.frameCount = 0;
 			Application.loadedLevelName = "";
 			PlayerPrefs.Reset();
+			AndroidJavaObject.Calls.Clear();
 			Random.InitState(0);
 		}
 

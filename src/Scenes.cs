@@ -17,6 +17,10 @@ public static class Scenes {
 		Engine.RegisterScene("Menu_low", Menu);
 		Engine.RegisterScene("Main", Main);
 		Engine.RegisterScene("Main_low", Main);
+		// The billing plug-in's settings: the products registered with the store.
+		if(AndroidInAppPurchaseManager.InAppProducts.Count == 0){
+			AndroidInAppPurchaseManager.InAppProducts.AddRange(new string[] { RENVATEC_Config.IAP_ANDROID_NO_ADS, RENVATEC_Config.IAP_ANDROID_10_HEARTS, RENVATEC_Config.IAP_ANDROID_25_HEARTS, RENVATEC_Config.IAP_ANDROID_100_HEARTS });
+		}
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true){

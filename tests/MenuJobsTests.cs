@@ -25,6 +25,7 @@ public class MenuJobsTests
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal(1, ObscuredPrefs.GetInt("game_restart_counter"));
 		Assert.True(RENVATEC.BILLING_ENABLED && RENVATEC.GOOGLE_PLAY_ACCOUNT_AVAILABLE);
+		Assert.Equal(4, RENVATEC.requestStorePrices().Count);
 		Assert.Contains("[services] signed in as", Harness.Output);
 		Assert.Equal(777, (int)PlayerData.highscoreAllTime);
 		Assert.Equal(777, ObscuredPrefs.GetInt("highscore_all_time"));

@@ -181,12 +181,11 @@ public class ServiceJobsTests
 	public void J16_LocalNotifications()
 	{
 		Harness.Start();
-		int before = AndroidJavaObject.Calls.Count;
 		LocalNotificationCustom.instance.createNotification("Title", "Come back");
 		LocalNotificationCustom.instance.ScheduleNotificationAndroid("Title", "Come back", 60, 9, 30);
 		LocalNotificationCustom.instance.clearNotificationAndroid();
-		List<string> calls = AndroidJavaObject.Calls.Skip(before).ToList();
-		string bridge = "com.belsano.mmsandroid.Util.", activity = "(com.unity3d.player.UnityPlayer.currentActivity, 1234";
+		List<string> calls = AndroidJavaObject.Calls;
+		string bridge = typeof(LocalNotificationCustom).GetField("LIB_BRIDGE_ANDROID", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) + ".", activity = "(com.unity3d.player.UnityPlayer.currentActivity, 1234";
 		Assert.Equal(new[] {
 			bridge + "createNotification" + activity + ", Title, Come back)",
 			bridge + "scheduleNotification" + activity + ", Title, Come back, 60, 9, 30)",

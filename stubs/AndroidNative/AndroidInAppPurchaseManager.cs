@@ -42,12 +42,11 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	public static event Action<BillingResult> ActionProductPurchased;
 	public static event Action<BillingResult> ActionProductConsumed;
 
-	// The products as the store console holds them: SKU, price.
-	private static readonly string[,] storeProducts = {
-		{ "com.belsano.snakyline.noads", "1,99 €" },
-		{ "com.belsano.snakyline.10hearts", "0,99 €" },
-		{ "com.belsano.snakyline.25hearts", "1,99 €" },
-		{ "com.belsano.snakyline.100hearts", "4,99 €" },
+	// The plug-in's settings: the product ids the project registers (src/Scenes.cs).
+	public static readonly List<string> InAppProducts = new List<string>();
+	// The prices the store console holds, by the product id's last part.
+	private static readonly Dictionary<string, string> prices = new Dictionary<string, string> {
+		{ "noads", "1,99 €" }, { "10hearts", "0,99 €" }, { "25hearts", "1,99 €" }, { "100hearts", "4,99 €" },
 	};
 
 	public AndroidInventory inventory = new AndroidInventory();
@@ -68,10 +67,12 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void retrieveProducDetails() {
 		inventory.products.Clear();
-		for (int i = 0; i < storeProducts.GetLength(0); i++) {
+		foreach (string sku in InAppProducts) {
+			string price;
+			if (!prices.TryGetValue(sku.Substring(sku.LastIndexOf('.') + 1), out price)) continue;
 			GoogleProductTemplate p = new GoogleProductTemplate();
-			p.SKU = storeProducts[i, 0];
-			p.price = storeProducts[i, 1];
+			p.SKU = sku;
+			p.price = price;
 			inventory.products.Add(p);
 		}
 		if (ActionRetrieveProducsFinished != null) ActionRetrieveProducsFinished(new BillingResult(true, "Inventory refresh done."));

@@ -65,7 +65,7 @@ static class Program
 			return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
 		}
 		if (type.IsEnum) return Enum.Parse(type, text);
-		return text.Replace('_', ' ');
+		return text;
 	}
 
 	static void Show(GameObject go, int depth)

@@ -19,14 +19,13 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController> {
 	public List<GoogleMobileAdBanner> banners = new List<GoogleMobileAdBanner>();
 	public int interstitialsShown = 0;
 
-	private string bannersUnitId, interstitialsUnitId;
 	private bool interstitialLoaded = false;
 	private int lastBannerId = 0;
 	private Dictionary<string, Action> listeners = new Dictionary<string, Action>();
 
-	public void Init(string id) { bannersUnitId = id; }
+	public void Init(string id) { }
 
-	public void SetInterstisialsUnitID(string id) { interstitialsUnitId = id; }
+	public void SetInterstisialsUnitID(string id) { }
 
 	public void addEventListener(string eventName, Action handler) {
 		Action current;

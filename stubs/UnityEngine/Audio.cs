@@ -36,6 +36,7 @@ namespace UnityEngine
 		public bool loop, mute;
 		bool playing;
 		float startTime;
+		static double[] cos, sin;
 
 		public bool isPlaying { get { return playing && clip != null && (loop || Time.time - startTime < clip.length) && Time.time >= startTime; } }
 		public void Play() { PlayDelayed(0); }
@@ -63,8 +64,11 @@ namespace UnityEngine
 				wsum += w;
 				x[j] = w * clip.Sample(pos + j / rate, loop);
 			}
-			double[] cos = new double[n], sin = new double[n];
-			for (int j = 0; j < n; j++) { cos[j] = Math.Cos(2 * Math.PI * j / n); sin[j] = Math.Sin(2 * Math.PI * j / n); }
+			if (cos == null || cos.Length != n)
+			{
+				cos = new double[n]; sin = new double[n];
+				for (int j = 0; j < n; j++) { cos[j] = Math.Cos(2 * Math.PI * j / n); sin[j] = Math.Sin(2 * Math.PI * j / n); }
+			}
 			for (int k = 0; k < samples.Length; k++)
 			{
 				double re = 0, im = 0;

@@ -37,7 +37,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); invokes.Clear(); coroutines.Clear(); Errors.Clear();
 			pendingLevel = null; building = false;
-			Time.time = 0; Time.frameCount = 0;
+			Time.time = 0;
 			Application.loadedLevelName = "";
 			PlayerPrefs.Reset();
 			AndroidJavaObject.Calls.Clear();
@@ -61,7 +61,6 @@ namespace UnityEngine
 		/// <summary>One frame: pending Starts, Updates, due invokes and coroutines, OnGUI, then a pending level load.</summary>
 		public static void Frame()
 		{
-			Time.frameCount++;
 			Time.time += Time.deltaTime;
 			List<Behaviour> all = Behaviours();
 			foreach (Behaviour b in all)

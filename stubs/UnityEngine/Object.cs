@@ -40,9 +40,6 @@ namespace UnityEngine
 			t.rotation = rotation;
 			return clone;
 		}
-		public static Object Instantiate(Object original) { return Engine.Clone(original); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.Live())
@@ -62,7 +59,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 
 		public GameObject(string name) : this(name, true) { }
-		public GameObject() : this("New Game Object", true) { }
 		internal GameObject(string name, bool register)
 		{
 			this.name = name;
@@ -128,7 +124,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 	}
@@ -142,15 +137,11 @@ namespace UnityEngine
 			get { return _enabled; }
 			set { if (_enabled == value) return; _enabled = value; Engine.Refresh(gameObject); }
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, due = Time.time + time }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.owner == (object)this); }
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.owner == (object)this && p.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(p => p.owner == (object)this && p.method == methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine co = new Coroutine { owner = this };
@@ -159,8 +150,6 @@ namespace UnityEngine
 			Engine.Step(co);
 			return co;
 		}
-		public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == (object)this) c.done = true; }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public sealed class Coroutine
@@ -194,9 +183,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 		}
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string n) { foreach (Transform c in children) if (c.name == n || c.gameObject.name == n) return c; return null; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
 		public Vector3 position
@@ -215,7 +201,6 @@ namespace UnityEngine
 			set { localEulerAngles = _parent == null ? value : value - _parent.eulerAngles; }
 		}
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
-		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -7,9 +7,6 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")"; }
 	}
 
 	public struct Vector3
@@ -32,7 +29,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
 	}
@@ -63,16 +59,11 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Abs(float v) { return Math.Abs(v); }
-		public static int Abs(int v) { return Math.Abs(v); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Round(float v) { return (float)Math.Round(v, MidpointRounding.ToEven); }
 		public static int RoundToInt(float v) { return (int)Math.Round(v, MidpointRounding.ToEven); }
 		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
 		public static float Cos(float v) { return (float)Math.Cos(v); }
 		public static float Sin(float v) { return (float)Math.Sin(v); }
-		public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
-		public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
 	}
 
 	public static class Random
@@ -81,7 +72,6 @@ namespace UnityEngine
 		public static void InitState(int seed) { rng = new System.Random(seed); }
 		/// <summary>min inclusive, max exclusive, as the engine's int overload.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 
@@ -90,13 +80,10 @@ namespace UnityEngine
 		/// <summary>Game time in seconds; each frame adds a fixed 1/60 s.</summary>
 		public static float time { get; internal set; }
 		public static float deltaTime { get { return 1f / 60f; } }
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.WriteLine(message); }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Vectrosity: a registry of lines and the transforms that show them; nothing is drawn.
+// Stand-in for Vectrosity: a registry of lines; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -41,25 +41,18 @@ namespace Vectrosity {
 
 	public static class VectorManager {
 		static readonly Dictionary<int, VectorLine> lines = new Dictionary<int, VectorLine>();
-		static readonly Dictionary<int, Transform> transforms = new Dictionary<int, Transform>();
 		static int next;
 
 		static VectorManager() {
-			Engine.Resetting += () => { lines.Clear(); transforms.Clear(); next = 0; };
+			Engine.Resetting += () => { lines.Clear(); next = 0; };
 		}
 
 		// The registered lines, in no set order.
 		public static List<VectorLine> Lines { get { return new List<VectorLine>(lines.Values); } }
 
-		public static Transform TransformOf(VectorLine line) {
-			foreach (KeyValuePair<int, VectorLine> e in lines) if (e.Value == line) return transforms[e.Key];
-			return null;
-		}
-
 		public static void VisibilitySetup(Transform thisTransform, VectorLine line, out RefInt objectNumber) {
 			objectNumber = new RefInt(next++);
 			lines[objectNumber.i] = line;
-			transforms[objectNumber.i] = thisTransform;
 		}
 
 		public static void DrawArrayLine2(int i) {
@@ -69,7 +62,6 @@ namespace Vectrosity {
 
 		public static void VisibilityRemove(int i) {
 			lines.Remove(i);
-			transforms.Remove(i);
 		}
 
 		internal static void Unregister(VectorLine line) {

@@ -79,7 +79,7 @@ public class MainMenuUI : MonoBehaviour {
 
     public void FriendsMode()
     {
-        NotificationUI.instance.AddNotification("Friends mode will be available soon!");
+        NotificationUI.instance.AddNotification("Friends mode will be available soon!", ActiveSideMenu);
         Audio.instance.PlaySound(Audio.instance.menu_start);
         sidemenu.SetActive(false);
         rightMost.SetActive(true);

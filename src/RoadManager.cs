@@ -49,12 +49,13 @@ public class RoadManager : MonoBehaviour {
 		running = true;
 	}
 	/// <summary>
-	/// Stops and resets the round: score and continue counter.
+	/// Stops and resets the round: score and continue counter, and the score label.
 	/// </summary>
 	public void reset(){
 		running = false;
 		GameData.instance.ResetScore();
 		GameData.instance.resetContinue();
+		InGameUI.instance.UpdateScore();
 	}
 	/// <summary>
 	/// Pauses the round.

@@ -60,7 +60,7 @@ public class MenuJobsTests
 		Assert.Equal(1075, X("SideMenu"));
 	}
 
-	/// Play: tutorial on the first start, then the start menu, then the run starts with its sounds.
+	/// Play: tutorial on the first start, then the start menu, then the run starts with its sounds; a new run shows 0.
 	[Fact]
 	public void J3_PlayFromTheMenu()
 	{
@@ -80,10 +80,20 @@ public class MenuJobsTests
 		Assert.Equal("0", Harness.Text("Score"));
 		foreach (string s in new[] { "menu_start", "themeGame", "ingame_startButton", "inGame_GetReady" })
 			Assert.Contains("[audio] " + s + "\n", Harness.Output.Replace("\r", ""));
+		GameData.instance.IncreaseScore(41.6f);
+		Harness.Tap("InGameUI", "UpdateScore");
+		Assert.Equal("42", Harness.Text("Score"));
+		Harness.Tap("InGameUI", "PauseReal");
+		Harness.Tap("Pause", "Home");
+		Engine.Run(3);
+		Harness.Tap("MainMenu", "SingleMode");
+		Engine.Run(1);
+		Harness.Tap("StartMenu", "StartGame");
+		Assert.Equal("0", Harness.Text("Score"));
 		Assert.Empty(Engine.Errors);
 	}
 
-	/// Friends mode only tells that it comes soon.
+	/// Friends mode only tells that it comes soon; the side panels open again once the notice is closed.
 	[Fact]
 	public void J4_FriendsMode()
 	{
@@ -92,6 +102,10 @@ public class MenuJobsTests
 		Assert.True(Harness.Active("Notification"));
 		Assert.Equal("Friends mode will be available soon!", Harness.Text("NotificationText"));
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Harness.Tap("Managers", "OnClickClose");
+		Harness.Tap("MainMenu", "OpenSettings");
+		Engine.Run(2);
+		Assert.True(Harness.Active("SettingsHome"));
 	}
 
 	/// Settings: panel and camera slide, switches flip and are saved, read back after a restart.

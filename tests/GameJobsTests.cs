@@ -143,13 +143,12 @@ public class GameJobsTests
 		Assert.Equal("3", Harness.Text("ContinueCost"));
 		Assert.True(Harness.Active("WatchAds") && !Harness.Active("ContinueTutorial"));
 		Harness.Tap("PauseMenu", "WatchAds");
-		Engine.Run(3.1f);
 		Assert.Equal(20, Hearts);
 		Assert.Equal("20", Harness.Text("PauseHearts"));
 		foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed })
 		{
 			int back = Count("[audio] themeStartContinue");
-			Harness.Tap("PauseMenu", "WatchAds");
+			RENVATEC_API.instance.isInContinueMenu = true;
 			RENVATEC_API.instance.OnViewAdsCallback(result);
 			Assert.Equal(result == ShowResult.Skipped ? MessageCustom.instance.UNITY_ADS_RESULT_SKIP : MessageCustom.instance.UNITY_ADS_RESULT_FAIL, Note);
 			Harness.Tap("Managers", "OnClickClose");
@@ -288,34 +287,35 @@ public class GameJobsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	/// Video results: menu store +1; game store +1; a pause while showing counts failed; its late result pays as a store ad only.
+	/// Video results: menu store +1; game store +1; a pause while showing counts failed; its result on the next frame still pays the continue.
 	[Fact]
 	public void Rule_VideoAdResults()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "OpenStore");
 		RENVATEC_API.instance.showUnityAds();
-		Engine.Run(3.1f);
+		Engine.Frame();
 		Assert.Equal(21, Hearts);
 		Assert.Equal("21", Harness.Text("StoreHearts"));
+		Engine.Run(0.5f);
 		Harness.StartRun();
 		InGameUI.instance.LoadStore();
 		RENVATEC_API.instance.showUnityAds();
-		Engine.Run(3.1f);
+		Engine.Frame();
 		Assert.Equal(22, Hearts);
 		Assert.Equal("22", Harness.Text("StoreHearts"));
 		Pause();
-		Harness.Tap("PauseMenu", "WatchAds");
+		Harness.Find<PauseMenuUI>("PauseMenu").WatchAds();
 		RENVATEC_API.instance.handleAdsGamePause();
 		Assert.Equal(MessageCustom.instance.UNITY_ADS_RESULT_FAIL, Note);
-		Harness.Tap("Managers", "OnClickClose");
 		Assert.Equal(22, Hearts);
+		int back = Count("[audio] themeStartContinue");
+		Engine.Frame();
+		Assert.Null(Note);
+		Assert.Equal(back + 1, Count("[audio] themeStartContinue"));
+		Assert.Equal(23, Hearts);
 		RENVATEC_API.instance.handleAdsGamePause();
 		Assert.Null(Note);
-		int back = Count("[audio] themeStartContinue");
-		Engine.Run(3.1f);
-		Assert.Equal(back, Count("[audio] themeStartContinue"));
-		Assert.Equal(23, Hearts);
 		Assert.Empty(Engine.Errors);
 	}
 

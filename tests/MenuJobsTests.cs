@@ -10,7 +10,7 @@ public class MenuJobsTests
 	static float X(string name) { return GameObject.Find(name).transform.localPosition.x; }
 	static int Count(string text) { return Regex.Matches(Harness.Output, Regex.Escape(text)).Count; }
 
-	/// Start: restart counter, services, leaderboard best raises the local score, first-start hearts once, Splash then Menu.
+	/// Start: restart counter, services, leaderboard best raises the local score, first-start hearts and reward panel once, Splash then Menu.
 	[Fact]
 	public void J1_StartTheGame()
 	{
@@ -32,6 +32,9 @@ public class MenuJobsTests
 		Assert.Equal(GPAchievementState.STATE_UNLOCKED, SA_Singleton<GooglePlayManager>.instance.GetAchievement(RENVATEC_Config.ACHIEVEMENT_FIRST_START).state);
 		Assert.Equal(20, (int)PlayerData.currentHearts);
 		Assert.Contains(FlurryComponent.EVENT_FREE_HEARTS_FIRST_CONNECT, FlurryPlugin.getInstance().events);
+		Assert.True(Harness.Active("RewardText"));
+		Harness.Tap("Managers", "OnClickCloseReward");
+		Assert.False(Harness.Active("Reward"));
 		Assert.Contains("[audio] themeMenu", Harness.Output);
 		Assert.True(Harness.Active("SideMenu"));
 		Assert.Empty(Engine.Errors);
@@ -41,6 +44,7 @@ public class MenuJobsTests
 		Assert.Equal(20, (int)PlayerData.currentHearts);
 		Assert.Contains("[services] achievement unlocked: " + RENVATEC_Config.ACHIEVEMENT_FIRST_START, Harness.Output);
 		Assert.DoesNotContain(FlurryComponent.EVENT_FREE_HEARTS_FIRST_CONNECT, FlurryPlugin.getInstance().events);
+		Assert.False(Harness.Active("Reward"));
 		File.Delete(file);
 	}
 
@@ -168,7 +172,6 @@ public class MenuJobsTests
 		Assert.True(Harness.Active("Store"));
 		Assert.Equal(hearts.ToString(), Harness.Text("StoreHearts"));
 		Harness.Tap("Managers", "showUnityAds");
-		Engine.Run(3.1f);
 		Assert.Equal(hearts + 1, (int)PlayerData.currentHearts);
 		Assert.Equal((hearts + 1).ToString(), Harness.Text("StoreHearts"));
 		RENVATEC.purchaseItem(RENVATEC_Config.IAP_ANDROID_10_HEARTS);
@@ -177,6 +180,7 @@ public class MenuJobsTests
 		AndroidInAppPurchaseManager.testPurchasesSucceed = true;
 		RENVATEC.purchaseItem(RENVATEC_Config.IAP_ANDROID_10_HEARTS);
 		Assert.Equal(hearts + 11, ObscuredPrefs.GetInt("hearts"));
+		Engine.Run(0.5f);
 		Harness.StartRun();
 		Harness.Tap("InGameUI", "LoadPause", false);
 		Assert.Single(SA_Singleton<AndroidAdMobController>.instance.banners);

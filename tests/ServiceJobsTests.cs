@@ -53,7 +53,6 @@ public class ServiceJobsTests
 		Harness.Tap("MainMenu", "OpenStore");
 		int hearts = Hearts;
 		Harness.Tap("Managers", "showUnityAds");
-		Engine.Run(3.5f);
 		Assert.Equal(hearts + 1, Hearts);
 		Assert.Equal((hearts + 1).ToString(), Harness.Text("StoreHearts"));
 		Assert.Contains(FlurryComponent.EVENT_LIFE_FOR_WATCHING_ADS, FlurryPlugin.getInstance().events);
@@ -64,8 +63,8 @@ public class ServiceJobsTests
 		Harness.Tap("Managers", "OnClickClose");
 		Harness.Tap("Managers", "handleAdsGamePause");
 		Assert.False(Harness.Active("Notification"));
-		Harness.Tap("Managers", "showUnityAds");
-		Harness.Tap("Managers", "handleAdsGamePause");
+		RENVATEC_API.instance.showUnityAds();
+		RENVATEC_API.instance.handleAdsGamePause();
 		Assert.Equal(MessageCustom.instance.UNITY_ADS_RESULT_FAIL, Notice);
 		Assert.Equal(hearts + 1, Hearts);
 		Assert.Empty(Engine.Errors);

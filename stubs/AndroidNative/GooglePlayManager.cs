@@ -1,5 +1,6 @@
 // Stand-in for the Android native plug-in: the game services' leaderboard and achievements of the console, kept for the process.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -147,7 +148,12 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 			a.state = GPAchievementState.STATE_UNLOCKED;
 			Console.WriteLine("[services] achievement unlocked: " + id);
 		}
-		GP_GamesResult result = new GP_GamesResult(id, a != null ? GP_GamesStatusCodes.STATUS_OK : GP_GamesStatusCodes.STATUS_ACHIEVEMENT_UNKNOWN);
+		StartCoroutine(AnswerUnlock(new GP_GamesResult(id, a != null ? GP_GamesStatusCodes.STATUS_OK : GP_GamesStatusCodes.STATUS_ACHIEVEMENT_UNKNOWN)));
+	}
+
+	// The service's answer comes back a second of game time after the unlock.
+	private IEnumerator AnswerUnlock(GP_GamesResult result) {
+		yield return new WaitForSeconds(1f);
 		if (ActionAchievementUpdated != null) ActionAchievementUpdated(result);
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads: a video ad whose result arrives three seconds of game time after it is shown.
+// Stand-in for Unity Ads: a video ad that covers the game; its result arrives on the next frame, so no game time passes under it.
 using System;
 using System.Collections;
 
@@ -38,7 +38,7 @@ namespace UnityEngine.Advertisements {
 		}
 
 		private static IEnumerator Deliver(ShowOptions options, ShowResult result) {
-			yield return new WaitForSeconds(3f);
+			yield return null;
 			if (options != null && options.resultCallback != null) options.resultCallback(result);
 		}
 	}

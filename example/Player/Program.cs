@@ -1,20 +1,28 @@
 // The host's part: registers the game's scenes, loads "Preloading", runs frames and turns stdin lines into taps.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 
 static class Program
 {
+	/// <summary>The methods that take a purchase's result: only the billing service calls them.</summary>
+	static readonly HashSet<string> purchaseResults = new HashSet<string> {
+		"RENVATEC_API.OnProductBought", "RENVATEC_API.onProductFailed", "StoreMenuUI.BoughtHearts", "StoreMenuUI.BoughtAds",
+		"RENVATEC.googleBillingSupported", "RENVATEC.googlePurchasesForUser", "RENVATEC.googlePurchaseSucceededEvent", "RENVATEC.googleConsumePurchaseSucceededEvent" };
+
 	static void Main()
 	{
 		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PREFS_FILE")))
 			Environment.SetEnvironmentVariable("PREFS_FILE", Path.GetFullPath("player.prefs"));
 		Scenes.Register();
 		Engine.LoadNow("Preloading");
-		Engine.Run(3);
+		Run(3);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -22,7 +30,7 @@ static class Program
 			if (words.Length == 0 || words[0].StartsWith("#")) continue;
 			Console.WriteLine("> " + line.Trim());
 			if (words[0] == "quit") break;
-			else if (words[0] == "wait") Engine.Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1);
+			else if (words[0] == "wait") Run(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1);
 			else if (words[0] == "background" || words[0] == "foreground") { Engine.ApplicationPause(words[0] == "background"); Engine.Frame(); }
 			else if (words[0] == "show") foreach (GameObject root in Engine.Roots()) Show(root, 0);
 			else if (words.Length < 2) Console.WriteLine("[player] a tap is: <object> <method> [args]");
@@ -46,15 +54,37 @@ static class Program
 			MethodInfo m = (type ?? target.GetType()).GetMethods(flags).FirstOrDefault(mi => mi.Name == method && mi.GetParameters().Count(p => !p.IsOptional) <= args.Length && mi.GetParameters().Length >= args.Length);
 			if (m == null) continue;
 			called = true;
+			if (purchaseResults.Contains(m.DeclaringType.Name + "." + m.Name)) { Console.WriteLine("[player] a purchase goes through `RENVATEC purchaseItem <id>`"); return; }
 			ParameterInfo[] ps = m.GetParameters();
 			object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+			int wrong = Array.FindIndex(values, 0, args.Length, v => v == null);
+			if (wrong >= 0) { Console.WriteLine("[player] argument '" + args[wrong] + "' does not convert to " + ps[wrong].ParameterType.Name); return; }
 			try { m.Invoke(target, values); }
 			catch (TargetInvocationException ex) { Console.WriteLine("[exception] " + ex.InnerException); }
 		}
 		if (!called) Console.WriteLine("[player] '" + objectName + "' has no method " + method + " for " + args.Length + " argument(s)");
 	}
 
+	/// <summary>Runs frames at the engine's 60 a second of real time, as the device does.</summary>
+	static void Run(float seconds)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		for (int i = 1; i <= (int)Math.Round(seconds * 60); i++)
+		{
+			Engine.Frame();
+			TimeSpan due = TimeSpan.FromSeconds(i / 60.0);
+			if (due > clock.Elapsed) Thread.Sleep(due - clock.Elapsed);
+		}
+	}
+
+	/// <summary>The argument as the parameter's type, or null when it does not convert.</summary>
 	static object Convert(string text, Type type)
+	{
+		try { return ConvertOrThrow(text, type); }
+		catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is ArgumentException || ex is IndexOutOfRangeException) { return null; }
+	}
+
+	static object ConvertOrThrow(string text, Type type)
 	{
 		if (type == typeof(int)) return int.Parse(text, CultureInfo.InvariantCulture);
 		if (type == typeof(float)) return float.Parse(text, CultureInfo.InvariantCulture);
@@ -65,7 +95,7 @@ static class Program
 			return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
 		}
 		if (type.IsEnum) return Enum.Parse(type, text);
-		return text;
+		return type.IsAssignableFrom(typeof(string)) ? text : null;
 	}
 
 	static void Show(GameObject go, int depth)

@@ -80,22 +80,20 @@ static class Program
 	/// <summary>The argument as the parameter's type, or null when it does not convert.</summary>
 	static object Convert(string text, Type type)
 	{
-		try { return ConvertOrThrow(text, type); }
-		catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is ArgumentException || ex is IndexOutOfRangeException) { return null; }
-	}
-
-	static object ConvertOrThrow(string text, Type type)
-	{
-		if (type == typeof(int)) return int.Parse(text, CultureInfo.InvariantCulture);
-		if (type == typeof(float)) return float.Parse(text, CultureInfo.InvariantCulture);
-		if (type == typeof(bool)) return bool.Parse(text);
-		if (type == typeof(Vector3))
+		try
 		{
-			float[] v = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-			return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+			if (type == typeof(int)) return int.Parse(text, CultureInfo.InvariantCulture);
+			if (type == typeof(float)) return float.Parse(text, CultureInfo.InvariantCulture);
+			if (type == typeof(bool)) return bool.Parse(text);
+			if (type == typeof(Vector3))
+			{
+				float[] v = text.Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+				return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+			}
+			if (type.IsEnum) return Enum.Parse(type, text);
+			return type.IsAssignableFrom(typeof(string)) ? text : null;
 		}
-		if (type.IsEnum) return Enum.Parse(type, text);
-		return type.IsAssignableFrom(typeof(string)) ? text : null;
+		catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is ArgumentException || ex is IndexOutOfRangeException) { return null; }
 	}
 
 	static void Show(GameObject go, int depth)

@@ -43,7 +43,7 @@ public class FlurryComponent : MonoBehaviour
         FlurryPlugin.getInstance().start();
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         //version 5.3.0 we should use end always when we restarting or getting out of our app
         FlurryPlugin.getInstance().end();

@@ -75,7 +75,7 @@ public class GameData : MonoBehaviour
 	
 	private void onCheatingDetected(){
 		cheatDetected = true;
-		if(SceneManager.debugMode) GUILayout.Label("Cheater!");
+		if(SceneManager.debugMode) Debug.Log("Cheater!");
 	}
 
     // FIRST CONNECT BONUS
@@ -153,15 +153,15 @@ public class GameData : MonoBehaviour
         // A leaderboard score can only raise the local high score, never lower it.
         if (score > instance.getCurrentHighscore())
         {
-            if (InGameUI.instance != null)
-            {
-                InGameUI.instance.UpdateHighscore();
-            }
-
             if (SceneManager.debugMode) Debug.Log("setting score from leaderboard: "+score+" , old score was: "+PlayerData.highscoreAllTime);
 
 			ObscuredPrefs.SetInt(USER_HIGHSCORE, score);
             PlayerData.highscoreAllTime = (ObscuredInt)score;
+
+            if (InGameUI.instance != null)
+            {
+                InGameUI.instance.UpdateHighscore();
+            }
         }
     }
 

@@ -346,6 +346,7 @@ public class GameOverUI : MonoBehaviour {
 		if(InternetChecker.check()){
 			Invoke ("ShareDelay",0.5f);
 		}else{
+			InGameUI.instance.EnableUI();
 			NotificationUI.instance.AddNotification(MessageCustom.instance.INTERNET_CONNECTION_FAIL);
 		}
 	}

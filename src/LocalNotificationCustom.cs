@@ -40,9 +40,9 @@ public class LocalNotificationCustom
 	{
 		using (AndroidJavaClass jnc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject activity = jnc.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass lib = new AndroidJavaClass(LIB_BRIDGE_ANDROID);
-			lib.CallStatic("createNotification", activity, id, title, content);
+			using (AndroidJavaObject activity = jnc.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass lib = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+				lib.CallStatic("createNotification", activity, id, title, content);
 		}
 	}
 	
@@ -52,9 +52,9 @@ public class LocalNotificationCustom
 			Debug.Log("Clear noti");
 		using (AndroidJavaClass jnc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject activity = jnc.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass lib = new AndroidJavaClass(LIB_BRIDGE_ANDROID);
-			lib.CallStatic("clearNotification", activity, id);
+			using (AndroidJavaObject activity = jnc.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass lib = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+				lib.CallStatic("clearNotification", activity, id);
 		}
 	}
 
@@ -66,9 +66,9 @@ public class LocalNotificationCustom
 	{
 		using (AndroidJavaClass jnc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			AndroidJavaObject activity = jnc.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass lib = new AndroidJavaClass(LIB_BRIDGE_ANDROID);
-			lib.CallStatic("scheduleNotification", activity, id, title, content, intervalMinute, startHour, startMinute);
+			using (AndroidJavaObject activity = jnc.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaClass lib = new AndroidJavaClass(LIB_BRIDGE_ANDROID))
+				lib.CallStatic("scheduleNotification", activity, id, title, content, intervalMinute, startHour, startMinute);
 		}
 	}
 	#endregion

@@ -184,7 +184,7 @@ public class RENVATEC : MonoBehaviour{
     	if (!USER_HAS_PURCHASED_ADS_FREE_PACKAGE) // shouldn't be reached when user has purchased this stuff
     	{
     		List<string> options = (List<string>) RENVATEC_Config.config[CURRENT_SCREEN];
-			if (options.Contains(RENVATEC_Config.AD_INTERSTITIAL))
+			if (options != null && options.Contains(RENVATEC_Config.AD_INTERSTITIAL))
 			{
 				SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd();
 			}
@@ -400,6 +400,7 @@ public class RENVATEC : MonoBehaviour{
 	
 	public static void checkForGoogleAccounts(Action<bool> callback)
 	{
+		GooglePlayManager.ActionAvailableDeviceAccountsLoaded -= googleAccountsAreAvailable;
 		GooglePlayManager.ActionAvailableDeviceAccountsLoaded += googleAccountsAreAvailable;
 		callback_android_accounts_check = callback;
 		SA_Singleton<GooglePlayManager>.instance.RetrieveDeviceGoogleAccounts();
@@ -440,19 +441,25 @@ public class RENVATEC : MonoBehaviour{
 			if (InternetChecker.check())
 			{
 				Debug.Log("connectGooglePlay - i am online");
+				GooglePlayConnection.ActionConnectionStateChanged -= googlePlayConnectionStatusChanged;
 				GooglePlayConnection.ActionConnectionStateChanged += googlePlayConnectionStatusChanged;
+				GooglePlayConnection.ActionPlayerConnected -= googlePlayActionPlayerConnected;
 				GooglePlayConnection.ActionPlayerConnected += googlePlayActionPlayerConnected;
+				GooglePlayConnection.ActionPlayerDisconnected -= googlePlayActionPlayerDisconnected;
 				GooglePlayConnection.ActionPlayerDisconnected += googlePlayActionPlayerDisconnected;
 				
 				if (screenToLoadAfterConnect == null)
 				{
+					GooglePlayConnection.ActionConnectionResultReceived -= googlePlayConnected;
 					GooglePlayConnection.ActionConnectionResultReceived += googlePlayConnected;
 					
 				} else if (screenToLoadAfterConnect.Equals(RENVATEC_Config.SCREEN_LEADERBOARD))
 				{
+					GooglePlayConnection.ActionConnectionResultReceived -= googlePlayConnectedAndLoadLeaderboard;
 					GooglePlayConnection.ActionConnectionResultReceived += googlePlayConnectedAndLoadLeaderboard;
 				} else if (screenToLoadAfterConnect.Equals(RENVATEC_Config.ACTION_SUBMIT_SCORE))
 				{
+					GooglePlayConnection.ActionConnectionResultReceived -= googlePlayConnectedAndSubmitScore;
 					GooglePlayConnection.ActionConnectionResultReceived += googlePlayConnectedAndSubmitScore;
 				}
 				
@@ -601,8 +608,11 @@ public class RENVATEC : MonoBehaviour{
 		{
 			submitScoreToLeaderboard(RENVATEC_Config.GOOGLE_PLAY_LEADERBOARD_ID, callback_get_score_from_core(RENVATEC_Config.GOOGLE_PLAY_LEADERBOARD_ID));
 			GPLeaderBoard currentBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard(RENVATEC_Config.GOOGLE_PLAY_LEADERBOARD_ID);
-			long score = currentBoard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).score;
-			callback_receive_highscore_leaderboard(RENVATEC_Config.GOOGLE_PLAY_LEADERBOARD_ID, (int)score);
+			if (currentBoard != null)
+			{
+				long score = currentBoard.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).score;
+				callback_receive_highscore_leaderboard(RENVATEC_Config.GOOGLE_PLAY_LEADERBOARD_ID, (int)score);
+			}
 			SA_Singleton<GooglePlayManager>.instance.showLeaderBoardById(leaderboardId);		
 		} else if (GOOGLE_PLAY_ACCOUNT_AVAILABLE)
 		{
@@ -733,6 +743,7 @@ public static void showAchievements()
 	private static void googlePlayAchievementsLoaded(GooglePlayResult result) {
 		GooglePlayManager.ActionAchievementsLoaded -= googlePlayAchievementsLoaded; // one time only
 		
+		GooglePlayManager.ActionAchievementUpdated -= googlePlayAchievementUpdated;
 		GooglePlayManager.ActionAchievementUpdated += googlePlayAchievementUpdated;
 		if (result.isSuccess) {
 			Debug.Log("googlePlayAchievementsLoaded() - success");

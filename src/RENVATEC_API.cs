@@ -99,7 +99,7 @@ public void onFailedViewAdsCallback()
     Debug.Log("OnViewAdsCallback , result Failed"); 
 
     NotificationUI.instance.AddNotification(MessageCustom.instance.UNITY_ADS_RESULT_FAIL, delegate {
-        if(!CheckCurrentScene("Menu") || CheckCurrentScene("Menu_low"))
+        if(!(CheckCurrentScene("Menu") || CheckCurrentScene("Menu_low")))
         {
             if(isInContinueMenu)
             {
@@ -135,7 +135,7 @@ private void onSkippedViewAdsCallback()
 
     // not give player any thing
     NotificationUI.instance.AddNotification(MessageCustom.instance.UNITY_ADS_RESULT_SKIP, delegate {
-        if(!CheckCurrentScene("Menu") || CheckCurrentScene("Menu_low"))
+        if(!(CheckCurrentScene("Menu") || CheckCurrentScene("Menu_low")))
         {
             if(isInContinueMenu)
             {

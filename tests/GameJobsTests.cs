@@ -232,6 +232,7 @@ public class GameJobsTests
 		Engine.Run(0.6f);
 		Assert.Equal(MessageCustom.instance.INTERNET_CONNECTION_FAIL, Note);
 		Assert.Null(AndroidSocialGate.lastSharedMessage);
+		Assert.True(NotificationUI.instance.isEnableUI);
 	}
 
 	/// Hearts and saved data: 5 at first, kept over a restart, <= 0 ignored, continues pay, tampering detected.

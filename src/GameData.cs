@@ -98,7 +98,7 @@ public class GameData : MonoBehaviour
 		// Zero or negative amounts are ignored and nothing is saved.
 		if(heart > 0){
 			PlayerData.currentHearts += heart;
-			ObscuredPrefs.SetInt(USER_HEARTS, (int)PlayerData.currentHearts);
+			ObscuredPrefs.SetInt(USER_HEARTS, PlayerData.currentHearts);
 		}
 	}
 		
@@ -115,7 +115,7 @@ public class GameData : MonoBehaviour
 		// Returns false and deducts nothing when the current continue cost can't be met.
 		if(isAvailableHearts()){
 			PlayerData.currentHearts -= no;
-			ObscuredPrefs.SetInt(USER_HEARTS, (int)PlayerData.currentHearts);
+			ObscuredPrefs.SetInt(USER_HEARTS, PlayerData.currentHearts);
 			return true;
 		}
 		else
@@ -138,13 +138,13 @@ public class GameData : MonoBehaviour
     public int getCurrentHighscore()
     {
         // Returns the larger of the in-memory and stored high scores.
-        if (PlayerData.highscoreAllTime >= (ObscuredInt)ObscuredPrefs.GetInt(USER_HIGHSCORE))
+        if (PlayerData.highscoreAllTime >= ObscuredPrefs.GetInt(USER_HIGHSCORE))
         {
             return PlayerData.highscoreAllTime;
         }
         else
         {
-            return (ObscuredInt)ObscuredPrefs.GetInt(USER_HIGHSCORE);
+            return ObscuredPrefs.GetInt(USER_HIGHSCORE);
         }
     }
 
@@ -156,7 +156,7 @@ public class GameData : MonoBehaviour
             if (SceneManager.debugMode) Debug.Log("setting score from leaderboard: "+score+" , old score was: "+PlayerData.highscoreAllTime);
 
 			ObscuredPrefs.SetInt(USER_HIGHSCORE, score);
-            PlayerData.highscoreAllTime = (ObscuredInt)score;
+            PlayerData.highscoreAllTime = score;
 
             if (InGameUI.instance != null)
             {
@@ -185,7 +185,7 @@ public class GameData : MonoBehaviour
 		{
 			if(SceneManager.debugMode) Debug.Log("Saving new highscore locally: "+PlayerData.currentScore);
             PlayerData.highscoreAllTime = PlayerData.currentScore;
-            ObscuredPrefs.SetInt(USER_HIGHSCORE, (int)PlayerData.highscoreAllTime);
+            ObscuredPrefs.SetInt(USER_HIGHSCORE, PlayerData.highscoreAllTime);
 		}
         if (PlayerData.highscoreToday < PlayerData.currentScore)
         {

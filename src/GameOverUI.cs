@@ -121,9 +121,9 @@ public class GameOverUI : MonoBehaviour {
 	private void Awake(){
 		topBGPos = topBG.transform.localPosition;
 		botBGPos = botBG.transform.localPosition;
-		middleScore.text = ((int)GameData.instance.scoreToLife/2).ToString();
+		middleScore.text = (GameData.instance.scoreToLife/2).ToString();
 		endScore.text = GameData.instance.scoreToLife.ToString();
-		percent = GameData.instance.GetCurrentScoreToLife()*1f / (int)GameData.instance.scoreToLife;
+		percent = GameData.instance.GetCurrentScoreToLife()*1f / GameData.instance.scoreToLife;
 		overlayBar.fillAmount = percent;
 		oldHeartPos = flyHeart.transform.position;
 	}
@@ -216,10 +216,10 @@ public class GameOverUI : MonoBehaviour {
 		hackBG.SetActive(false);
 		gameObject.GetComponent<UIPanel>().alpha = 1;
 		InGameUI.instance.DisableUI();
-		gameoverText.SetActive(GameData.instance.GetScore() <= (int)PlayerData.highscoreAllTime);
-		highscoreText.SetActive(GameData.instance.GetScore() > (int)PlayerData.highscoreAllTime);
-		cameraParticle.SetActive(GameData.instance.GetScore() > (int)PlayerData.highscoreAllTime);
-		if(GameData.instance.GetScore() > (int)PlayerData.highscoreAllTime){
+		gameoverText.SetActive(GameData.instance.GetScore() <= PlayerData.highscoreAllTime);
+		highscoreText.SetActive(GameData.instance.GetScore() > PlayerData.highscoreAllTime);
+		cameraParticle.SetActive(GameData.instance.GetScore() > PlayerData.highscoreAllTime);
+		if(GameData.instance.GetScore() > PlayerData.highscoreAllTime){
 			for(int i=0;i<particles.Length;i++){
 				particles[i].GetComponent<Renderer>().sortingOrder = 2;
 			}
@@ -270,7 +270,7 @@ public class GameOverUI : MonoBehaviour {
 	/// </summary>
 	void PlayScoreBarAnimation(){
 		newlives = GameData.instance.CalculateScore();
-		percent = GameData.instance.GetCurrentScoreToLife()*1f / (int)GameData.instance.scoreToLife;
+		percent = GameData.instance.GetCurrentScoreToLife()*1f / GameData.instance.scoreToLife;
 
 		if(newlives>0){
 			addpercent=percent;
@@ -357,7 +357,7 @@ public class GameOverUI : MonoBehaviour {
 
 		if(SceneManager.debugMode) Debug.Log ("Starting share:..");
 
-		if(!RENVATEC.shareScoreNatively((int)PlayerData.currentScore)){
+		if(!RENVATEC.shareScoreNatively(PlayerData.currentScore)){
 			NotificationUI.instance.AddNotification("Sorry, but sharing is not possible right now.");
 		}
 	}

@@ -40,7 +40,7 @@ public class LTBezier {
 		int high = (int)this.len;
 		int index = 0;
 		while (low < high) {
-			index = (int)(low + (int)(((high-low) / 2f)));
+			index = low + (int)((high-low) / 2f);
 			if (this.arcLengths[index] < targetLength) {
 				low = index + 1;
 			} else {

@@ -21,7 +21,7 @@ public class ScreenResolution : MonoBehaviour {
     {
         // Width rescaled to a screen 1920 units high, then moved in by 5. For example, 1920x1080
         // gives round(3413.33) - 5 = 3408.
-        screenWidth = Mathf.Round(Screen.width * 1920f / (float)Screen.height) - 5;
+        screenWidth = Mathf.Round(Screen.width * 1920f / Screen.height) - 5;
         screenHeight = Screen.height;
         
         UpdateWidgets();

@@ -116,7 +116,6 @@ public class BandVolume : MonoBehaviour
 
     private Color adjustColor(Color color)
     {
-        Color result = new Color(Mathf.Clamp(color.r, 0.75f, 1), Mathf.Clamp(color.g, 0.75f, 1), Mathf.Clamp(color.b, 0.75f, 1));
-        return result;
+        return new Color(Mathf.Clamp(color.r, 0.75f, 1), Mathf.Clamp(color.g, 0.75f, 1), Mathf.Clamp(color.b, 0.75f, 1));
     }
 }

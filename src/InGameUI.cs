@@ -107,7 +107,6 @@ public class InGameUI : MonoBehaviour {
 		resetUI();
 
 		TransitionScene.instance.TransitionOut(()=>{
-			string v="placeholder";
 		},1);
 
 		Invoke("LoadStart",0.1f);

@@ -7,7 +7,7 @@ public class Preloading : MonoBehaviour {
 		if(accountAvailable)
 		{
 			try{
-				RENVATEC.connectGooglePlay(null,new System.Action(startGame));
+				RENVATEC.connectGooglePlay(null,startGame);
 			}catch (System.Exception){
 				startGame ();
 			}
@@ -18,7 +18,7 @@ public class Preloading : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		bool a =RENVATEC.setUp();
+		RENVATEC.setUp();
 		//CHECK ONLY AVAILABILITY OF ACCOUNTS ACCOUNT, DONT TRY TO CONNECT HERE CAUSE IT TKAES TOO LONG FOR FIRST SCREEN!
 		Debug.Log("Preloading.cs - Start()");
 		RENVATEC.checkForGoogleAccounts (this.accountsAreAvailable);

@@ -62,7 +62,7 @@ public class RENVATEC : MonoBehaviour{
 	// call all methods that need to run at startup of the game
 	public static bool setUp()
 	{
-		bool ok = RENVATEC_Config.setUp ();
+		RENVATEC_Config.setUp ();
 		
 		// ADVERTISING
 		int restarts = ObscuredPrefs.GetInt(RENVATEC_Config.PREF_GAME_RESTART_COUNTER);
@@ -102,7 +102,7 @@ public class RENVATEC : MonoBehaviour{
     {	 	
 		if (RENVATEC_Config.config == null)
 		{
-			bool ok = RENVATEC.setUp ();
+			RENVATEC.setUp ();
 		}
 		
 		CURRENT_SCREEN = currentScreen;
@@ -117,7 +117,7 @@ public class RENVATEC : MonoBehaviour{
 					( tmpOptions.Contains(RENVATEC_Config.BANNER_BOTTOM) && ( CURRENT_BANNER.Equals("top") || CURRENT_BANNER.Equals(String.Empty) ) )
 				  )
 				{
-					bool destroyed = destroyAndroidBanner();
+					destroyAndroidBanner();
 					if (tmpOptions.Contains(RENVATEC_Config.BANNER_TOP))
 					{
 						BANNER_ANDROID = SA_Singleton<AndroidAdMobController>.instance.CreateAdBanner(TextAnchor.UpperCenter,GADBannerSize.SMART_BANNER);
@@ -138,7 +138,7 @@ public class RENVATEC : MonoBehaviour{
 				{
 					if (CURRENT_BANNER.Equals("top") || CURRENT_BANNER.Equals("bottom")) // also destroyed when 2nd is true
 					{
-						bool destroyed = destroyAndroidBanner();
+						destroyAndroidBanner();
 						CURRENT_BANNER = String.Empty;
 					}
 				}
@@ -159,7 +159,7 @@ public class RENVATEC : MonoBehaviour{
 			
 		} else {
 			// no options given for this screen: 
-			bool destroyed = destroyAndroidBanner();
+			destroyAndroidBanner();
 			CURRENT_BANNER = String.Empty;
 		}
 		
@@ -782,8 +782,6 @@ public static void showAchievements()
 	}
 
 	private static void googlePlayAchievementUpdated(GP_GamesResult result) {
-		string response = result.response.ToString();
-		
 		if (result.isSuccess)
 		{
 			if (callback_achievement_unlocked != null)

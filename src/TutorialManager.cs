@@ -20,7 +20,7 @@ public class TutorialManager : MonoBehaviour {
 	[HideInInspector]
 	public static bool isFirstTimeContinue {
         get { return PlayerPrefs.GetInt("isFirstTimeContinue", 1) == 1 ? true : false; }
-		set { bool b = value; PlayerPrefs.SetInt("isFirstTimeContinue", b ? 1 : 0); } 
+		set { PlayerPrefs.SetInt("isFirstTimeContinue", value ? 1 : 0); } 
 	}
 
     /** handler for the next button at every tutorial slide */

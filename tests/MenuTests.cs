@@ -4,15 +4,15 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobsTests
+public class MenuTests
 {
-	static string Prefs() { return Path.Combine(Path.GetTempPath(), "menujobs-" + System.Guid.NewGuid() + ".prefs"); }
+	static string Prefs() { return Path.Combine(Path.GetTempPath(), "menu-" + System.Guid.NewGuid() + ".prefs"); }
 	static float X(string name) { return GameObject.Find(name).transform.localPosition.x; }
 	static int Count(string text) { return Regex.Matches(Harness.Output, Regex.Escape(text)).Count; }
 
 	/// Start: restart counter, services, leaderboard best raises the local score, first-start hearts and reward panel once, Splash then Menu.
 	[Fact]
-	public void J1_StartTheGame()
+	public void StartTheGame()
 	{
 		string file = Prefs();
 		Harness.Reset("PREFS_FILE", file);
@@ -50,7 +50,7 @@ public class MenuJobsTests
 
 	/// Screen height picks the quality and the scenes; the side menu sits at the scaled width less 5.
 	[Fact]
-	public void J2_ScreenSizeAndQuality()
+	public void ScreenSizeAndQuality()
 	{
 		Harness.Start("SCREEN", "1080x700");
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
@@ -66,7 +66,7 @@ public class MenuJobsTests
 
 	/// Play: tutorial on the first start, then the start menu, then the run starts with its sounds; a new run shows 0.
 	[Fact]
-	public void J3_PlayFromTheMenu()
+	public void PlayFromTheMenu()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "SingleMode");
@@ -99,7 +99,7 @@ public class MenuJobsTests
 
 	/// Friends mode only tells that it comes soon; the side panels open again once the notice is closed.
 	[Fact]
-	public void J4_FriendsMode()
+	public void FriendsMode()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "FriendsMode");
@@ -114,7 +114,7 @@ public class MenuJobsTests
 
 	/// Settings: panel and camera slide, switches flip and are saved, read back after a restart.
 	[Fact]
-	public void J5_Settings()
+	public void Settings()
 	{
 		string file = Prefs();
 		Harness.Start("PREFS_FILE", file);
@@ -148,7 +148,7 @@ public class MenuJobsTests
 
 	/// Help opens the game scene on the tutorial; passing it returns to the menu.
 	[Fact]
-	public void J6_Help()
+	public void Help()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "OpenHelp");
@@ -164,7 +164,7 @@ public class MenuJobsTests
 
 	/// Store: hearts shown, a video gives one, unpaid purchases are refused, paid ones add hearts and no-ads stops banners.
 	[Fact]
-	public void J7_Store()
+	public void Store()
 	{
 		Harness.Start();
 		int hearts = PlayerData.currentHearts;

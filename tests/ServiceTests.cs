@@ -10,7 +10,7 @@ using Vectrosity;
 using Xunit;
 using Random = UnityEngine.Random;
 
-public class ServiceJobsTests
+public class ServiceTests
 {
 	static AndroidAdMobController Ads { get { return SA_Singleton<AndroidAdMobController>.instance; } }
 	static void Screen(string s) { RENVATEC.handleScreenChange(s); }
@@ -35,7 +35,7 @@ public class ServiceJobsTests
 
 	/// Banner top by the screen's config, refreshed on the same, removed on a screen without; interstitial on game over; video results; pause during a video fails it.
 	[Fact]
-	public void J14_AdsPerScreen()
+	public void AdsPerScreen()
 	{
 		Harness.Start();
 		Assert.Empty(Ads.banners);
@@ -72,7 +72,7 @@ public class ServiceJobsTests
 
 	/// Top to bottom switch, a screen missing from the table, no interstitial on the first call, under the rate or twice in a second, and none after no-ads.
 	[Fact]
-	public void Rule_BannersAndInterstitialsPerScreen()
+	public void BannersAndInterstitialsPerScreen()
 	{
 		Harness.Start();
 		RENVATEC_Config.config["Bottom Screen"] = new List<string> { RENVATEC_Config.BANNER_BOTTOM };
@@ -113,7 +113,7 @@ public class ServiceJobsTests
 
 	/// The invite answer counts only numeric recipients after "to"; an empty answer is a failure.
 	[Fact]
-	public void Rule_InviteAnswerCount()
+	public void InviteAnswerCount()
 	{
 		Harness.Start();
 		int count = -1; string failure = null;
@@ -131,9 +131,9 @@ public class ServiceJobsTests
 
 	/// The third start shows the rating dialog; its answer is stored and it is not shown again that day.
 	[Fact]
-	public void J15_RatingDialog()
+	public void RatingDialog()
 	{
-		string file = Path.Combine(Path.GetTempPath(), "servicejobs-" + Guid.NewGuid() + ".prefs");
+		string file = Path.Combine(Path.GetTempPath(), "service-" + Guid.NewGuid() + ".prefs");
 		for (int i = 1; i <= 3; i++)
 		{
 			Harness.Start("PREFS_FILE", file);
@@ -154,7 +154,7 @@ public class ServiceJobsTests
 
 	/// Remind shows again the next day; rated or declined stop it; under 3 restarts or offline it is not shown.
 	[Fact]
-	public void Rule_RatingConditionsAndAnswers()
+	public void RatingConditionsAndAnswers()
 	{
 		Harness.Start();
 		Rating(2, OtherDay);
@@ -177,7 +177,7 @@ public class ServiceJobsTests
 
 	/// Create, schedule and clear call the Android bridge with the same id.
 	[Fact]
-	public void J16_LocalNotifications()
+	public void LocalNotifications()
 	{
 		Harness.Start();
 		LocalNotificationCustom.instance.createNotification("Title", "Come back");
@@ -193,7 +193,7 @@ public class ServiceJobsTests
 
 	/// The analytics session starts, ends in the background, starts again in the foreground; events are logged by name.
 	[Fact]
-	public void J17_Analytics()
+	public void Analytics()
 	{
 		Harness.Start();
 		FlurryPlugin flurry = FlurryPlugin.getInstance();
@@ -209,7 +209,7 @@ public class ServiceJobsTests
 
 	/// The test panel moves the start difficulty within 1..max+1 and toggles debug mode.
 	[Fact]
-	public void J18_TestPanel()
+	public void TestPanel()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "SingleMode");
@@ -232,7 +232,7 @@ public class ServiceJobsTests
 
 	/// Floating play button, its tail while it moves in, the spinner, the press flash, the pause collider, tutorial triggers, the reporter.
 	[Fact]
-	public void J19_UIPieces()
+	public void UIPieces()
 	{
 		Harness.Start();
 		Transform play = GameObject.Find("PlayButton").transform;
@@ -282,7 +282,7 @@ public class ServiceJobsTests
 
 	/// Bezier points by arc length, a points line, the plain data holders, the current scene's name.
 	[Fact]
-	public void J20_LibraryCalls()
+	public void LibraryCalls()
 	{
 		Harness.Start();
 		LTBezier line = new LTBezier(Vector3.zero, Vector3.zero, Vector3.zero, new Vector3(10, 0, 0), 0.01f);
@@ -306,7 +306,7 @@ public class ServiceJobsTests
 
 	/// The 20..2000 Hz band of the game theme: a 1 kHz tone gives a clear value, a 10 kHz one far less, a stopped source 0.
 	[Fact]
-	public void Rule_SpectrumBand()
+	public void SpectrumBand()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "SingleMode");

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class GameJobsTests
+public class GameTests
 {
 	const string LB = "YOUR_GOOGLE_PLAY_LEADERBOARD_ID";
 	static int Hearts => PlayerData.currentHearts;
@@ -20,7 +20,7 @@ public class GameJobsTests
 
 	/// Leaderboard: online today's best is submitted and shown; no account: register notice; offline: internet notice.
 	[Fact]
-	public void J8_Leaderboard()
+	public void Leaderboard()
 	{
 		Harness.Start();
 		PlayerData.highscoreToday = 300;
@@ -42,7 +42,7 @@ public class GameJobsTests
 
 	/// The run: BGEffect follows BandVolume while running; pause, unpause, background/foreground, home.
 	[Fact]
-	public void J9_TheRun()
+	public void TheRun()
 	{
 		Harness.Start();
 		AudioClip tone = AudioClip.Create("tone", 48000, 1, 48000, false);
@@ -82,7 +82,7 @@ public class GameJobsTests
 
 	/// Scoring and effects: flying scores add rounded points; "+N" labels; pooled effects spawn and go back.
 	[Fact]
-	public void J10_ScoringAndEffects()
+	public void ScoringAndEffects()
 	{
 		Run();
 		InGameUI game = InGameUI.instance;
@@ -118,7 +118,7 @@ public class GameJobsTests
 
 	/// Continue screen: cost, first-time tutorial, pay and Again, video, skip/fail/offline notices, invites, countdown.
 	[Fact]
-	public void J11_ContinueScreen()
+	public void ContinueScreen()
 	{
 		Run();
 		Assert.Equal(-1, GameData.instance.GetNoOfContinue());
@@ -189,7 +189,7 @@ public class GameJobsTests
 
 	/// Game over: labels, new high score, saved, submitted, score bar heart with carry, rating overlay, share, replay, menu.
 	[Fact]
-	public void J12_GameOver()
+	public void GameOverScreen()
 	{
 		Harness.Start();
 		ObscuredPrefs.SetInt("countToDisplayRating", 1);
@@ -237,7 +237,7 @@ public class GameJobsTests
 
 	/// Hearts and saved data: 5 at first, kept over a restart, <= 0 ignored, continues pay, tampering detected.
 	[Fact]
-	public void J13_HeartsAndSavedData()
+	public void HeartsAndSavedData()
 	{
 		string file = Path.GetTempFileName();
 		File.Delete(file);
@@ -268,7 +268,7 @@ public class GameJobsTests
 
 	/// The high score only rises, locally and from the leaderboard; achievements unlock by thresholds.
 	[Fact]
-	public void Rule_HighScoreAndAchievements()
+	public void HighScoreAndAchievements()
 	{
 		Run();
 		GameData data = GameData.instance;
@@ -290,7 +290,7 @@ public class GameJobsTests
 
 	/// Video results: menu store +1; game store +1; a pause while showing counts failed; its result on the next frame still pays the continue.
 	[Fact]
-	public void Rule_VideoAdResults()
+	public void VideoAdResults()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "OpenStore");
@@ -322,7 +322,7 @@ public class GameJobsTests
 
 	/// Bought products: each id does its part; an unknown id nothing; a failure shows its message.
 	[Fact]
-	public void Rule_BoughtProducts()
+	public void BoughtProducts()
 	{
 		Harness.Start();
 		Harness.Tap("MainMenu", "OpenStore");
@@ -346,7 +346,7 @@ public class GameJobsTests
 
 	/// Tamper check: values saved by the game and read back after a restart do not alarm.
 	[Fact]
-	public void Rule_TamperCheck()
+	public void TamperCheck()
 	{
 		string file = Path.GetTempFileName();
 		File.Delete(file);
